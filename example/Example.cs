@@ -17,9 +17,9 @@ var manifest = new InstallClientManifest
 };
 // The base archive is already on the server unchanged, so the plan skips it.
 var items = manifest.Files
-    .Select(file => file.Path == "data/base.tre"
-        ? new InstallClientPlanItem(file, profile.RemoteInstallClientDir + "/" + file.Path, false, "unchanged")
-        : new InstallClientPlanItem(file, profile.RemoteInstallClientDir + "/" + file.Path, true, "new"))
+    .Select(file => (File: file, Upload: file.Path != "data/base.tre"))
+    .Select(f => new InstallClientPlanItem(f.File, profile.RemoteInstallClientDir + "/" + f.File.Path,
+        f.Upload, f.Upload ? "new" : "unchanged"))
     .ToList();
 var plan = new InstallClientPlan(items, new List<string>(), false);
 
